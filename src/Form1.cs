@@ -196,9 +196,8 @@ namespace DriverData
                 content[i * 10 + 7] = (byte)(type & 0xFF);
 
                 hole = 0;
-                // A source of "no" is stored as 0. The regex also accepts an empty source, which
-                // does not take this branch and goes to Convert.ToInt32.
-                if(items_src[i].Equals("no")) {
+                // A source of "no" or an empty source is stored as 0.
+                if(items_src[i].Equals("no") || items_src[i].Length == 0) {
                     hole = 0;
                 } else {
                     hole = Convert.ToInt32(items_src[i]);
