@@ -91,7 +91,7 @@ namespace DriverData
             byte[] dummy = null;
 
             int i = 0;
-            int num = 0;
+            int question_count = 0;
 
             dummy = new byte[4];
 
@@ -113,16 +113,16 @@ namespace DriverData
                 // section runs to the end of the items. Items read before the first section belong
                 // to no section.
                 if(i == sections.Count - 1) {
-                    num = items_title.Count - question_of_section[i];
+                    question_count = items_title.Count - question_of_section[i];
                 } else {
-                    num = question_of_section[i + 1] - question_of_section[i];
+                    question_count = question_of_section[i + 1] - question_of_section[i];
                 }
 
                 dummy[0] = (byte)(question_of_section[i] >> 8);
                 dummy[1] = (byte)(question_of_section[i] & 255);
 
-                dummy[2] = (byte)(num >> 8);
-                dummy[3] = (byte)(num & 255);
+                dummy[2] = (byte)(question_count >> 8);
+                dummy[3] = (byte)(question_count & 255);
 
                 dummy[4] = (byte)(title_bytes.Length >> 8);
                 dummy[5] = (byte)(title_bytes.Length & 255);
@@ -143,7 +143,7 @@ namespace DriverData
             FileStream os = new FileStream("questions.dat", FileMode.Create);
             byte[] dummy = null;
             byte[] content = null;
-            int i = 0, j=0, flag = 0, hole = 0;
+            int i = 0, j=0, title_offset = 0, hole = 0;
 
             // items section (4, title count)
             dummy = new byte[4];
@@ -155,15 +155,15 @@ namespace DriverData
 
             os.Write(dummy,0, dummy.Length);
 
-            // flag tracks the absolute file offset where the next title starts; the first title
-            // begins at 4 + 10 * count, e.g. 3 items give offset 34.
-            flag += dummy.Length;
+            // title_offset tracks the absolute file offset where the next title starts; the first
+            // title begins at 4 + 10 * count, e.g. 3 items give offset 34.
+            title_offset += dummy.Length;
 
             // title section (index, length, answer, src)
             content = new byte[items_title.Count * 10];
             os.Write(content, 0, content.Length);
 
-            flag += content.Length;
+            title_offset += content.Length;
 
             for (i=0;i < items_title.Count; i++) {
                 Encoding encoder=Encoding.UTF8;
@@ -171,10 +171,10 @@ namespace DriverData
                 byte[] title = encoder.GetBytes(items_title[i]);
 
                 // title start index
-                content[i * 10] = (byte)((flag >> 24) & 0xFF);
-                content[i * 10 + 1] = (byte)((flag >> 16) & 0xFF);
-                content[i * 10 + 2] = (byte)((flag >> 8) & 0xFF);
-                content[i * 10 + 3] = (byte)(flag & 0xFF);
+                content[i * 10] = (byte)((title_offset >> 24) & 0xFF);
+                content[i * 10 + 1] = (byte)((title_offset >> 16) & 0xFF);
+                content[i * 10 + 2] = (byte)((title_offset >> 8) & 0xFF);
+                content[i * 10 + 3] = (byte)(title_offset & 0xFF);
 
                 // title length
                 content[i * 10 + 4] = (byte)((title.Length >> 8) & 0xFF);
@@ -208,7 +208,7 @@ namespace DriverData
                 content[i * 10 + 9] = (byte)(hole & 0xFF);
 
                 os.Write(title, 0, title.Length);
-                flag += title.Length;
+                title_offset += title.Length;
             }
 
             // return to location 4
