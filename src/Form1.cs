@@ -104,8 +104,7 @@ namespace DriverData
 
             for(i = 0; i < sections.Count; i++) {
                 
-                Encoding encoding = Encoding.UTF8;
-                byte[] title_bytes = encoding.GetBytes(sections[i]);
+                byte[] title_bytes = Encoding.UTF8.GetBytes(sections[i]);
                 
                 dummy = new byte[6];
 
@@ -143,7 +142,7 @@ namespace DriverData
             FileStream os = new FileStream("questions.dat", FileMode.Create);
             byte[] dummy = null;
             byte[] content = null;
-            int i = 0, j=0, title_offset = 0, hole = 0;
+            int i = 0, title_offset = 0, hole = 0;
 
             // items section (4, title count)
             dummy = new byte[4];
@@ -166,9 +165,7 @@ namespace DriverData
             title_offset += content.Length;
 
             for (i=0;i < items_title.Count; i++) {
-                Encoding encoder=Encoding.UTF8;
-                
-                byte[] title = encoder.GetBytes(items_title[i]);
+                byte[] title = Encoding.UTF8.GetBytes(items_title[i]);
 
                 // title start index
                 content[i * 10] = (byte)((title_offset >> 24) & 0xFF);
